@@ -1,0 +1,318 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using System.Threading;
+using Microsoft.Xna.Framework.Input.Touch;
+using System.Collections.Generic;
+
+namespace Pop_Drop
+{
+    /// <summary>
+    /// Screen for one timed round on a 10 by 14 grid. A cell holds a colour ID 0..7, -1 for empty,
+    /// or Texture.Length - 1 once cleared.
+    /// </summary>
+    class GameplayScreen : GameScreen
+    {
+       
+        ContentManager content;
+        SpriteFont gameFont;
+        Texture2D back;
+        /// <summary>
+        /// Static, so every GameplayScreen's LoadContent replaces this shared array. Indices follow
+        /// the order of str.
+        /// </summary>
+        public static Texture2D[] Texture;
+        /// <summary>
+        /// The last name's index (8) is the ID written into cleared cells. Initial tiles never use
+        /// it.
+        /// </summary>
+        String[] str = { "blue", "darkgreen", "green", "purple", "red", "rose", "skyblue", "yellow", "locus" };
+        Random random = new Random();
+        
+        int time = 60;
+        int score = 0;
+        Pop_Drop.Sprites.Sprite[,] data;
+        Pop_Drop.Tools.TimeContrl timeContrl;
+        string mode;
+        public GameplayScreen()
+        {
+            TransitionOnTime = TimeSpan.FromSeconds(1.5);
+            TransitionOffTime = TimeSpan.FromSeconds(0.5);
+            timeContrl = new Tools.TimeContrl(1.0f);
+            // The first index is the column X (0..9), the second the row Y (0..13), as
+            // Tool.Restult returns them.
+            data = new Sprites.Sprite[10, 14];
+            // The label is fixed here, so changing GameData.Data.Mode later does not relabel an
+            // existing screen.
+            mode = GameData.Data.Mode == 0 ? "Easy" : "Hard";
+        }
+        public override void LoadContent()
+        {
+            if (content == null)
+                content = new ContentManager(ScreenManager.Game.Services, "Content");
+            gameFont = content.Load<SpriteFont>("Fonts\\gamefont");
+            back = content.Load<Texture2D>("Textures\\back");
+            Texture = new Texture2D[str.Length];
+            for (int i = 0; i < str.Length; i++)
+            {
+                Texture[i] = content.Load<Texture2D>("Textures\\" + str[i]);
+            }
+            Thread.Sleep(1000);
+            // Resets the timer so that loading and the sleep above are not counted as elapsed game
+            // time in the first Update.
+            ScreenManager.Game.ResetElapsedTime();
+            InitData();
+        }
+        /// <summary>
+        /// Fills every cell with a random colour, then empties a few random cells. Needs Texture
+        /// loaded first, because Texture.Length sets the colour range.
+        /// </summary>
+        void InitData()
+        {
+            for (int i = 0; i < data.GetLength(0); i++)
+            {
+                for (int j = 0; j < data.GetLength(1); j++)
+                {
+                    // Random.Next excludes its upper bound, so IDs are 0..Texture.Length - 2 (0..7
+                    // here).
+                    data[i, j] = new Sprites.Sprite(i, j, random.Next(0, Texture.Length - 1));
+                }
+            }
+            // Easy empties up to 10 cells and hard up to 5. The same cell can be drawn twice,
+            // leaving fewer empty cells.
+            int count = GameData.Data.Mode == 0 ? 10 : 5;
+            while (count-- > 0)
+            {
+                data[random.Next(0, data.GetLength(0)), random.Next(0, data.GetLength(1))].ID = -1; ;
+            }
+        }
+        public override void UnloadContent()
+        {
+            content.Unload();
+        }
+        public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
+        {
+            base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
+            if (IsActive)
+            {
+                // time drops by one each time timeContrl.Run reports true.
+                if (timeContrl.Run(gameTime.ElapsedGameTime))
+                {
+                    time--;
+                    if (time <= 0)
+                    {
+                        if (GameData.Data.Mode == 0)
+                        {
+                            // The message is built before the best score is updated, so a new
+                            // record shows the previous best.
+                            ScreenManager.AddScreen(new MessageBoxScreen("You Score :" + score, "  Best Score :"
+                    + GameData.Data.Easy_BestScore), PlayerIndex.One);
+                            if (score > GameData.Data.Easy_BestScore)
+                            {
+                                GameData.Data.Easy_BestScore = score;
+                            }
+                        }
+                        else
+                        {
+                            ScreenManager.AddScreen(new MessageBoxScreen("You Score :" + score, "  Best Score :"
+                    + GameData.Data.Hard_BestScore), PlayerIndex.One);
+                            if (score > GameData.Data.Hard_BestScore)
+                            {
+                                GameData.Data.Hard_BestScore = score;
+                            }
+                        }
+                    }
+                }
+                // Sprites update only while the screen is active.
+                foreach (Pop_Drop.Sprites.Sprite sprite in data)
+                {
+                    sprite.Update(gameTime);
+                }
+            }
+        }
+
+        public override void HandleInput(InputState input)
+        {
+            if (input == null)
+                throw new ArgumentNullException("input");
+            // ControllingPlayer must be set. Reading .Value on a null PlayerIndex? throws.
+            int playerIndex = (int)ControllingPlayer.Value;
+
+            KeyboardState keyboardState = input.CurrentKeyboardStates[playerIndex];
+            GamePadState gamePadState = input.CurrentGamePadStates[playerIndex];
+
+            PlayerIndex player;
+            if (input.IsNewButtonPress(Buttons.Back,
+                                       ControllingPlayer,
+                                       out player))
+            {
+                // Back leaves the round for the main menu without saving the score.
+                LoadingScreen.Load(ScreenManager, false, ControllingPlayer,
+                                   new BackgroundScreen(),
+                                   new MainMenuScreen());
+            }
+            else
+            {
+                foreach (TouchLocation touchState in input.TouchState)
+                {
+                    if (touchState.State == TouchLocationState.Pressed)
+                    {
+                        // Maps a touch to a cell. Positions outside the grid are rejected below.
+                        Point tmpPoint = Pop_Drop.Tools.Tool.Restult(touchState.Position);
+                        if (tmpPoint.X >= 0 && tmpPoint.X < data.GetLength(0) && tmpPoint.Y >= 0 && tmpPoint.Y < data.GetLength(1))
+                        {
+                            // Only a cell with ID -1 or Texture.Length - 1 can be tapped. Tapping
+                            // a coloured tile (0..7) gives the failure feedback.
+                            if (data[tmpPoint.X, tmpPoint.Y].ID >= 0 && data[tmpPoint.X, tmpPoint.Y].ID < str.Length - 1)
+                            {
+                                Pop_Drop.Tools.Tool.Bad();
+                                continue;
+                            }
+                            // list takes the first stopping tile found in each direction, in the
+                            // order left, right, down, up. Directions that run off the grid add
+                            // nothing.
+                            List<Enum.TmpEnum> list = new List<Enum.TmpEnum>();
+                            List<Point> listLeft = new List<Point>();
+                            List<Point> listRight = new List<Point>();
+                            List<Point> listUp = new List<Point>();
+                            List<Point> listDown = new List<Point>();
+                            int i = tmpPoint.X;
+                            int j = tmpPoint.Y;
+                            // Walks left past cells whose ID is below zero and records them for
+                            // clearing. The loop leaves i on the stopping cell, or -1 at the edge.
+                            for (; (--i) >= 0 && (data[i, tmpPoint.Y].ID < 0 || data[i, tmpPoint.Y].ID > Texture.Length); )
+                            {
+                                listLeft.Add(new Point(i, tmpPoint.Y));
+                            }
+                            if (i >= 0)
+                            {
+                                list.Add(new Enum.TmpEnum(i, tmpPoint.Y, data[i, tmpPoint.Y].ID));
+                            }
+                            for (i = tmpPoint.X, j = tmpPoint.Y; (++i) < data.GetLength(0) && (data[i, tmpPoint.Y].ID < 0 || data[i, tmpPoint.Y].ID > Texture.Length); )
+                            {
+                                listRight.Add(new Point(i, tmpPoint.Y));
+                            }
+                            if (i < data.GetLength(0))
+                            {
+                                list.Add(new Enum.TmpEnum(i, tmpPoint.Y, data[i, tmpPoint.Y].ID));
+                            }
+                            // "Down" means decreasing row index j.
+                            for (i = tmpPoint.X, j = tmpPoint.Y; (--j) >= 0 && (data[tmpPoint.X, j].ID < 0 || data[i, j].ID > Texture.Length); )
+                            {
+                                listDown.Add(new Point(tmpPoint.X, j));
+                            }
+                            if (j >= 0)
+                            {
+                                list.Add(new Enum.TmpEnum(tmpPoint.X, j, data[tmpPoint.X, j].ID));
+                            }
+                            for (i = tmpPoint.X, j = tmpPoint.Y; (++j) < data.GetLength(1) && (data[tmpPoint.X, j].ID < 0 || data[i, j].ID > Texture.Length); )
+                            {
+                                listUp.Add(new Point(tmpPoint.X, j));
+                            }
+                            if (j < data.GetLength(1))
+                            {
+                                list.Add(new Enum.TmpEnum(tmpPoint.X, j, data[tmpPoint.X, j].ID));
+                            }
+                            // With fewer than two candidates no pair is possible. Returning skips
+                            // any other touches in this frame.
+                            if (list.Count < 2)
+                            {
+                                Pop_Drop.Tools.Tool.Bad();
+                                return;
+                            }
+                            // Collects indices of candidates that share an ID with another one.
+                            // For IDs [3,5,3,3], res becomes [2,3,0,3,2].
+                            List<int> res=new List<int>();
+                            for (int index= 0; index<list.Count;index++)
+                            {
+                                bool flag=false;
+                                for (int index2 = index + 1; index2 < list.Count; index2++)
+                                {
+                                    if (list[index].ID == list[index2].ID)
+                                    {
+                                        flag=true;
+                                        res.Add(index2);
+                                    }
+                                }
+                                if (flag)
+                                {
+                                    res.Add(index);
+                                }
+                            }
+                            bool flags=false;
+                            // Each entry in res clears its candidate and the tapped cell and adds
+                            // one point, repeats included. The example above scores 5.
+                            foreach(var resIndex in res)
+                            {
+                                switch (resIndex)
+                                {
+                                    // A case number is a position in list, and positions 0..3 are
+                                    // chosen by this number.
+                                    case 0: foreach (Point temp in listLeft)
+                                        {
+                                            data[temp.X, temp.Y].ID = Texture.Length - 1;
+                                        } break;
+                                    case 1:
+                                        foreach (Point temp in listRight)
+                                        {
+                                            data[temp.X, temp.Y].ID = Texture.Length - 1;
+                                        }
+                                        break;
+                                    case 2: foreach (Point temp in listDown)
+                                        {
+                                            data[temp.X, temp.Y].ID = Texture.Length - 1;
+                                        }
+                                        break;
+                                    case 3: foreach (Point temp in listUp)
+                                        {
+                                            data[temp.X, temp.Y].ID = Texture.Length - 1;
+                                        }
+                                        break;
+                                }
+                                // The tapped cell is also set to the cleared ID, so it can still
+                                // be tapped later.
+                                data[tmpPoint.X, tmpPoint.Y].ID = Texture.Length - 1;
+                                data[list[resIndex].X, list[resIndex].Y].ID = Texture.Length - 1;
+                                score++;
+                                flags=true;
+                            }
+                            if(flags)
+                            {
+                                Tools.Tool.Good();
+                            }
+                            
+                        }
+
+                    }
+                }
+            }
+        }
+
+        public override void Draw(GameTime gameTime)
+        {
+            ScreenManager.GraphicsDevice.Clear(ClearOptions.Target, Color.Black, 0, 0);
+            SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
+            Viewport viewport = spriteBatch.GraphicsDevice.Viewport;
+            spriteBatch.Begin();
+            spriteBatch.Draw(back, new Rectangle(0, 0, viewport.Width, viewport.Height - 80), Color.White);
+            spriteBatch.DrawString(gameFont, "Time :" + time, new Vector2(5, 0), Color.Red);
+            // Right-aligns the score at x = 475 and centres the mode label on x = 240. Both values
+            // assume a 480-pixel-wide portrait screen.
+            spriteBatch.DrawString(gameFont, "Score :" + score, new Vector2(475 - gameFont.MeasureString("Score :" + score).X, 0), Color.Indigo);
+            spriteBatch.DrawString(gameFont, mode, new Vector2(240 - gameFont.MeasureString(mode).X / 2, 0), Color.Blue);
+            foreach (Pop_Drop.Sprites.Sprite sprite in data)
+            {
+                sprite.Draw(spriteBatch);
+            }
+            spriteBatch.DrawString(gameFont, "I'm the author , email:author@mail.example", new Vector2(20, 760), Color.ForestGreen);
+            spriteBatch.End();
+
+            // If the game is transitioning on or off, fade it out to black.
+            if (TransitionPosition > 0)
+                ScreenManager.FadeBackBufferToBlack(1f - TransitionAlpha);
+        }
+    }
+
+}
