@@ -174,45 +174,51 @@ namespace Pop_Drop
                             // order left, right, down, up. Directions that run off the grid add
                             // nothing.
                             List<Enum.TmpEnum> list = new List<Enum.TmpEnum>();
+                            // The direction of each candidate in list: 0 left, 1 right, 2 down, 3 up.
+                            List<int> directions = new List<int>();
                             List<Point> listLeft = new List<Point>();
                             List<Point> listRight = new List<Point>();
                             List<Point> listUp = new List<Point>();
                             List<Point> listDown = new List<Point>();
                             int i = tmpPoint.X;
                             int j = tmpPoint.Y;
-                            // Walks left past cells whose ID is below zero and records them for
+                            // Walks left past empty and cleared cells and records them for
                             // clearing. The loop leaves i on the stopping cell, or -1 at the edge.
-                            for (; (--i) >= 0 && (data[i, tmpPoint.Y].ID < 0 || data[i, tmpPoint.Y].ID > Texture.Length); )
+                            for (; (--i) >= 0 && (data[i, tmpPoint.Y].ID < 0 || data[i, tmpPoint.Y].ID >= Texture.Length - 1); )
                             {
                                 listLeft.Add(new Point(i, tmpPoint.Y));
                             }
                             if (i >= 0)
                             {
+                                directions.Add(0);
                                 list.Add(new Enum.TmpEnum(i, tmpPoint.Y, data[i, tmpPoint.Y].ID));
                             }
-                            for (i = tmpPoint.X, j = tmpPoint.Y; (++i) < data.GetLength(0) && (data[i, tmpPoint.Y].ID < 0 || data[i, tmpPoint.Y].ID > Texture.Length); )
+                            for (i = tmpPoint.X, j = tmpPoint.Y; (++i) < data.GetLength(0) && (data[i, tmpPoint.Y].ID < 0 || data[i, tmpPoint.Y].ID >= Texture.Length - 1); )
                             {
                                 listRight.Add(new Point(i, tmpPoint.Y));
                             }
                             if (i < data.GetLength(0))
                             {
+                                directions.Add(1);
                                 list.Add(new Enum.TmpEnum(i, tmpPoint.Y, data[i, tmpPoint.Y].ID));
                             }
                             // "Down" means decreasing row index j.
-                            for (i = tmpPoint.X, j = tmpPoint.Y; (--j) >= 0 && (data[tmpPoint.X, j].ID < 0 || data[i, j].ID > Texture.Length); )
+                            for (i = tmpPoint.X, j = tmpPoint.Y; (--j) >= 0 && (data[tmpPoint.X, j].ID < 0 || data[i, j].ID >= Texture.Length - 1); )
                             {
                                 listDown.Add(new Point(tmpPoint.X, j));
                             }
                             if (j >= 0)
                             {
+                                directions.Add(2);
                                 list.Add(new Enum.TmpEnum(tmpPoint.X, j, data[tmpPoint.X, j].ID));
                             }
-                            for (i = tmpPoint.X, j = tmpPoint.Y; (++j) < data.GetLength(1) && (data[tmpPoint.X, j].ID < 0 || data[i, j].ID > Texture.Length); )
+                            for (i = tmpPoint.X, j = tmpPoint.Y; (++j) < data.GetLength(1) && (data[tmpPoint.X, j].ID < 0 || data[i, j].ID >= Texture.Length - 1); )
                             {
                                 listUp.Add(new Point(tmpPoint.X, j));
                             }
                             if (j < data.GetLength(1))
                             {
+                                directions.Add(3);
                                 list.Add(new Enum.TmpEnum(tmpPoint.X, j, data[tmpPoint.X, j].ID));
                             }
                             // With fewer than two candidates no pair is possible. Returning skips
@@ -246,10 +252,9 @@ namespace Pop_Drop
                             // one point, repeats included. The example above scores 5.
                             foreach(var resIndex in res)
                             {
-                                switch (resIndex)
+                                switch (directions[resIndex])
                                 {
-                                    // A case number is a position in list, and positions 0..3 are
-                                    // chosen by this number.
+                                    // A case number is the direction of the candidate at resIndex.
                                     case 0: foreach (Point temp in listLeft)
                                         {
                                             data[temp.X, temp.Y].ID = Texture.Length - 1;

@@ -7,12 +7,12 @@ namespace Pop_Drop.Tools
     {
         /// <summary>
         /// Cells are 48 px square and the grid starts 48 px down. Touch (100, 150) gives (2, 2).
-        /// Division truncates toward zero, so Y from 1 to 95 gives row 0.
+        /// Y above 48, on the header line, gives a row below 0.
         /// </summary>
         public static Point Restult(Vector2 location)
         {
             int x = (int)location.X / 48;
-            int y = (int)(location.Y - 48) / 48;
+            int y = (int)System.Math.Floor((location.Y - 48) / 48);
             return new Point(x, y);
         }
         /// <summary>
