@@ -20,11 +20,13 @@ namespace Pop_Drop
 
         public void Update()
         {
+            // The desktop has one keyboard; every player's slot holds its state.
+            KeyboardState keyboard = Keyboard.GetState();
             for (int i = 0; i < MaxInputs; i++)
             {
                 lastKeyboardStates[i] = CurrentKeyboardStates[i];
                 lastGamePadStates[i] = CurrentGamePadStates[i];
-                CurrentKeyboardStates[i] = Keyboard.GetState();
+                CurrentKeyboardStates[i] = keyboard;
                 CurrentGamePadStates[i] = GamePad.GetState((PlayerIndex)i);
             }
             TouchState = TouchPanel.GetState();
