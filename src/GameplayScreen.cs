@@ -42,7 +42,7 @@ namespace Pop_Drop
             TransitionOffTime = TimeSpan.FromSeconds(0.5);
             timeContrl = new Tools.TimeContrl(1.0f);
             // The first index is the column X (0..9), the second the row Y (0..13), as
-            // Tool.Restult returns them.
+            // Tool.GetCell returns them.
             data = new Sprites.Sprite[10, 14];
             // The label is fixed here, so changing GameData.Data.Mode later does not relabel an
             // existing screen.
@@ -160,7 +160,7 @@ namespace Pop_Drop
                     if (touchState.State == TouchLocationState.Pressed)
                     {
                         // Maps a touch to a cell. Positions outside the grid are rejected below.
-                        Point tmpPoint = Pop_Drop.Tools.Tool.Restult(touchState.Position);
+                        Point tmpPoint = Pop_Drop.Tools.Tool.GetCell(touchState.Position);
                         if (tmpPoint.X >= 0 && tmpPoint.X < data.GetLength(0) && tmpPoint.Y >= 0 && tmpPoint.Y < data.GetLength(1))
                         {
                             // Only a cell with ID -1 or Texture.Length - 1 can be tapped. Tapping

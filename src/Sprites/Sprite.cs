@@ -10,7 +10,7 @@ namespace Pop_Drop.Sprites
         Rectangle rectangle;
         public int ID { get; set; }
         /// <summary>
-        /// The cell's 48-pixel square starts at (48 * x, 48 + 48 * y), the inverse of Tool.Restult.
+        /// The cell's 48-pixel square starts at (48 * x, 48 + 48 * y), the inverse of Tool.GetCell.
         /// </summary>
         public Sprite(int x, int y, int id)
         {

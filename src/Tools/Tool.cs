@@ -9,7 +9,7 @@ namespace Pop_Drop.Tools
         /// Cells are 48 px square and the grid starts 48 px down. Touch (100, 150) gives (2, 2).
         /// Y above 48, on the header line, gives a row below 0.
         /// </summary>
-        public static Point Restult(Vector2 location)
+        public static Point GetCell(Vector2 location)
         {
             int x = (int)location.X / 48;
             int y = (int)System.Math.Floor((location.Y - 48) / 48);

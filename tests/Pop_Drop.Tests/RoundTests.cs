@@ -121,11 +121,11 @@ namespace Pop_Drop.Tests
         }
 
         [Fact]
-        public void RestultMapsTheHeaderAboveTheGridAndTouchesToTheirCells()
+        public void GetCellMapsTheHeaderAboveTheGridAndTouchesToTheirCells()
         {
-            Assert.Equal(new Point(2, 2), Tool.Restult(new Vector2(100, 150)));
-            Assert.Equal(new Point(2, 0), Tool.Restult(new Vector2(100, 48)));
-            Assert.True(Tool.Restult(new Vector2(100, 20)).Y < 0);
+            Assert.Equal(new Point(2, 2), Tool.GetCell(new Vector2(100, 150)));
+            Assert.Equal(new Point(2, 0), Tool.GetCell(new Vector2(100, 48)));
+            Assert.True(Tool.GetCell(new Vector2(100, 20)).Y < 0);
         }
 
         [Fact]
