@@ -8,7 +8,7 @@ namespace Pop_Drop.Shake
         /// <summary>
         /// Vibrates for time milliseconds, only when vibration is enabled in GameData.Data.
         /// </summary>
-        public static void SharkTime(float time)
+        public static void ShakeTime(float time)
         {
             if (GameData.Data.Shake)
                 vc.Start(TimeSpan.FromMilliseconds(time));

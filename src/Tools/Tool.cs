@@ -21,7 +21,7 @@ namespace Pop_Drop.Tools
         public static void Bad()
         {
             Music.Music.PlayMusic(2);
-            Shake.Shake.SharkTime(300);
+            Shake.Shake.ShakeTime(300);
         }
         /// <summary>
         /// Success sound 1 with a 100 ms vibration.
@@ -29,7 +29,7 @@ namespace Pop_Drop.Tools
         public static void Good()
         {
             Music.Music.PlayMusic(1);
-            Shake.Shake.SharkTime(100);
+            Shake.Shake.ShakeTime(100);
         }
     }
 }
