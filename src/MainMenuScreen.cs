@@ -14,11 +14,11 @@ namespace Pop_Drop
         public MainMenuScreen()
             : base("Main Menu")
         {
-            MenuEntry playPickUpOnlyGameMenuEntry = new MenuEntry("Play Game");
+            MenuEntry playGameMenuEntry = new MenuEntry("Play Game");
             MenuEntry optionsMenuEntry = new MenuEntry("Options");
-            playPickUpOnlyGameMenuEntry.Selected += PlayGameMenuEntrySelected;
+            playGameMenuEntry.Selected += PlayGameMenuEntrySelected;
             optionsMenuEntry.Selected += OptionsMenuEntrySelected;
-            MenuEntries.Add(playPickUpOnlyGameMenuEntry);
+            MenuEntries.Add(playGameMenuEntry);
             MenuEntries.Add(optionsMenuEntry);
         }
 
