@@ -21,14 +21,14 @@ namespace Pop_Drop
         Texture2D back;
         /// <summary>
         /// Static, so every GameplayScreen's LoadContent replaces this shared array. Indices follow
-        /// the order of str.
+        /// the order of textureNames.
         /// </summary>
         public static Texture2D[] Texture;
         /// <summary>
         /// The last name's index (8) is the ID written into cleared cells. Initial tiles never use
         /// it.
         /// </summary>
-        String[] str = { "blue", "darkgreen", "green", "purple", "red", "rose", "skyblue", "yellow", "locus" };
+        String[] textureNames = { "blue", "darkgreen", "green", "purple", "red", "rose", "skyblue", "yellow", "locus" };
         Random random = new Random();
         
         int time = 60;
@@ -54,10 +54,10 @@ namespace Pop_Drop
                 content = new ContentManager(ScreenManager.Game.Services, "Content");
             gameFont = content.Load<SpriteFont>("Fonts\\gamefont");
             back = content.Load<Texture2D>("Textures\\back");
-            Texture = new Texture2D[str.Length];
-            for (int i = 0; i < str.Length; i++)
+            Texture = new Texture2D[textureNames.Length];
+            for (int i = 0; i < textureNames.Length; i++)
             {
-                Texture[i] = content.Load<Texture2D>("Textures\\" + str[i]);
+                Texture[i] = content.Load<Texture2D>("Textures\\" + textureNames[i]);
             }
             Thread.Sleep(1000);
             // Resets the timer so that loading and the sleep above are not counted as elapsed game
@@ -85,7 +85,7 @@ namespace Pop_Drop
             int count = GameData.Data.Mode == 0 ? 10 : 5;
             while (count-- > 0)
             {
-                data[random.Next(0, data.GetLength(0)), random.Next(0, data.GetLength(1))].ID = -1; ;
+                data[random.Next(0, data.GetLength(0)), random.Next(0, data.GetLength(1))].ID = -1;
             }
         }
         public override void UnloadContent()
@@ -160,101 +160,101 @@ namespace Pop_Drop
                     if (touchState.State == TouchLocationState.Pressed)
                     {
                         // Maps a touch to a cell. Positions outside the grid are rejected below.
-                        Point tmpPoint = Pop_Drop.Tools.Tool.GetCell(touchState.Position);
-                        if (tmpPoint.X >= 0 && tmpPoint.X < data.GetLength(0) && tmpPoint.Y >= 0 && tmpPoint.Y < data.GetLength(1))
+                        Point cell = Pop_Drop.Tools.Tool.GetCell(touchState.Position);
+                        if (cell.X >= 0 && cell.X < data.GetLength(0) && cell.Y >= 0 && cell.Y < data.GetLength(1))
                         {
                             // Only a cell with ID -1 or Texture.Length - 1 can be tapped. Tapping
                             // a coloured tile (0..7) gives the failure feedback.
-                            if (data[tmpPoint.X, tmpPoint.Y].ID >= 0 && data[tmpPoint.X, tmpPoint.Y].ID < str.Length - 1)
+                            if (data[cell.X, cell.Y].ID >= 0 && data[cell.X, cell.Y].ID < textureNames.Length - 1)
                             {
                                 Pop_Drop.Tools.Tool.Bad();
                                 continue;
                             }
-                            // list takes the first stopping tile found in each direction, in the
-                            // order left, right, down, up. Directions that run off the grid add
+                            // candidates takes the first stopping tile found in each direction, in
+                            // the order left, right, down, up. Directions that run off the grid add
                             // nothing.
-                            List<Enum.TmpEnum> list = new List<Enum.TmpEnum>();
-                            // The direction of each candidate in list: 0 left, 1 right, 2 down, 3 up.
+                            List<Enum.TmpEnum> candidates = new List<Enum.TmpEnum>();
+                            // The direction of each candidate: 0 left, 1 right, 2 down, 3 up.
                             List<int> directions = new List<int>();
                             List<Point> listLeft = new List<Point>();
                             List<Point> listRight = new List<Point>();
                             List<Point> listUp = new List<Point>();
                             List<Point> listDown = new List<Point>();
-                            int i = tmpPoint.X;
-                            int j = tmpPoint.Y;
+                            int i = cell.X;
+                            int j = cell.Y;
                             // Walks left past empty and cleared cells and records them for
                             // clearing. The loop leaves i on the stopping cell, or -1 at the edge.
-                            for (; (--i) >= 0 && (data[i, tmpPoint.Y].ID < 0 || data[i, tmpPoint.Y].ID >= Texture.Length - 1); )
+                            for (; (--i) >= 0 && (data[i, cell.Y].ID < 0 || data[i, cell.Y].ID >= Texture.Length - 1); )
                             {
-                                listLeft.Add(new Point(i, tmpPoint.Y));
+                                listLeft.Add(new Point(i, cell.Y));
                             }
                             if (i >= 0)
                             {
                                 directions.Add(0);
-                                list.Add(new Enum.TmpEnum(i, tmpPoint.Y, data[i, tmpPoint.Y].ID));
+                                candidates.Add(new Enum.TmpEnum(i, cell.Y, data[i, cell.Y].ID));
                             }
-                            for (i = tmpPoint.X, j = tmpPoint.Y; (++i) < data.GetLength(0) && (data[i, tmpPoint.Y].ID < 0 || data[i, tmpPoint.Y].ID >= Texture.Length - 1); )
+                            for (i = cell.X, j = cell.Y; (++i) < data.GetLength(0) && (data[i, cell.Y].ID < 0 || data[i, cell.Y].ID >= Texture.Length - 1); )
                             {
-                                listRight.Add(new Point(i, tmpPoint.Y));
+                                listRight.Add(new Point(i, cell.Y));
                             }
                             if (i < data.GetLength(0))
                             {
                                 directions.Add(1);
-                                list.Add(new Enum.TmpEnum(i, tmpPoint.Y, data[i, tmpPoint.Y].ID));
+                                candidates.Add(new Enum.TmpEnum(i, cell.Y, data[i, cell.Y].ID));
                             }
                             // "Down" means decreasing row index j.
-                            for (i = tmpPoint.X, j = tmpPoint.Y; (--j) >= 0 && (data[tmpPoint.X, j].ID < 0 || data[i, j].ID >= Texture.Length - 1); )
+                            for (i = cell.X, j = cell.Y; (--j) >= 0 && (data[cell.X, j].ID < 0 || data[i, j].ID >= Texture.Length - 1); )
                             {
-                                listDown.Add(new Point(tmpPoint.X, j));
+                                listDown.Add(new Point(cell.X, j));
                             }
                             if (j >= 0)
                             {
                                 directions.Add(2);
-                                list.Add(new Enum.TmpEnum(tmpPoint.X, j, data[tmpPoint.X, j].ID));
+                                candidates.Add(new Enum.TmpEnum(cell.X, j, data[cell.X, j].ID));
                             }
-                            for (i = tmpPoint.X, j = tmpPoint.Y; (++j) < data.GetLength(1) && (data[tmpPoint.X, j].ID < 0 || data[i, j].ID >= Texture.Length - 1); )
+                            for (i = cell.X, j = cell.Y; (++j) < data.GetLength(1) && (data[cell.X, j].ID < 0 || data[i, j].ID >= Texture.Length - 1); )
                             {
-                                listUp.Add(new Point(tmpPoint.X, j));
+                                listUp.Add(new Point(cell.X, j));
                             }
                             if (j < data.GetLength(1))
                             {
                                 directions.Add(3);
-                                list.Add(new Enum.TmpEnum(tmpPoint.X, j, data[tmpPoint.X, j].ID));
+                                candidates.Add(new Enum.TmpEnum(cell.X, j, data[cell.X, j].ID));
                             }
                             // With fewer than two candidates no pair is possible. Returning skips
                             // any other touches in this frame.
-                            if (list.Count < 2)
+                            if (candidates.Count < 2)
                             {
                                 Pop_Drop.Tools.Tool.Bad();
                                 return;
                             }
                             // Collects indices of candidates that share an ID with another one.
-                            // For IDs [3,5,3,3], res becomes [2,3,0,3,2].
-                            List<int> res=new List<int>();
-                            for (int index= 0; index<list.Count;index++)
+                            // For IDs [3,5,3,3], matches becomes [2,3,0,3,2].
+                            List<int> matches=new List<int>();
+                            for (int index= 0; index<candidates.Count;index++)
                             {
-                                bool flag=false;
-                                for (int index2 = index + 1; index2 < list.Count; index2++)
+                                bool paired=false;
+                                for (int index2 = index + 1; index2 < candidates.Count; index2++)
                                 {
-                                    if (list[index].ID == list[index2].ID)
+                                    if (candidates[index].ID == candidates[index2].ID)
                                     {
-                                        flag=true;
-                                        res.Add(index2);
+                                        paired=true;
+                                        matches.Add(index2);
                                     }
                                 }
-                                if (flag)
+                                if (paired)
                                 {
-                                    res.Add(index);
+                                    matches.Add(index);
                                 }
                             }
-                            bool flags=false;
-                            // Each entry in res clears its candidate and the tapped cell and adds
-                            // one point, repeats included. The example above scores 5.
-                            foreach(var resIndex in res)
+                            bool scored=false;
+                            // Each entry in matches clears its candidate and the tapped cell and
+                            // adds one point, repeats included. The example above scores 5.
+                            foreach(var matchIndex in matches)
                             {
-                                switch (directions[resIndex])
+                                switch (directions[matchIndex])
                                 {
-                                    // A case number is the direction of the candidate at resIndex.
+                                    // A case number is the direction of the candidate at matchIndex.
                                     case 0: foreach (Point temp in listLeft)
                                         {
                                             data[temp.X, temp.Y].ID = Texture.Length - 1;
@@ -278,12 +278,12 @@ namespace Pop_Drop
                                 }
                                 // The tapped cell is also set to the cleared ID, so it can still
                                 // be tapped later.
-                                data[tmpPoint.X, tmpPoint.Y].ID = Texture.Length - 1;
-                                data[list[resIndex].X, list[resIndex].Y].ID = Texture.Length - 1;
+                                data[cell.X, cell.Y].ID = Texture.Length - 1;
+                                data[candidates[matchIndex].X, candidates[matchIndex].Y].ID = Texture.Length - 1;
                                 score++;
-                                flags=true;
+                                scored=true;
                             }
-                            if(flags)
+                            if(scored)
                             {
                                 Tools.Tool.Good();
                             }
